@@ -1,0 +1,95 @@
+using UnityEngine;
+
+public class StopMenu : MonoBehaviour {
+	public tk2dUIItem chooseButton;
+	public tk2dUIItem resetButton;
+	public tk2dUIItem backButton;
+	public tk2dUIItem moreButton;
+	public tk2dUIItem radioButton;
+	public tk2dUIToggleButton stopButton;
+	public tk2dUIItem continueButton;
+	
+	public tk2dSprite textSprite;
+	
+	void OnEnable()
+	{
+		backButton.OnClick += LoadStartSuiface;
+		chooseButton.OnClick += LoadChooseLevel;
+		moreButton.OnClick += GameData.OnMoreGame;
+		radioButton.OnClick += GameData.OnRate;
+		continueButton.OnClick += ContinueGame;
+	}
+	void OnDisable()
+	{
+		backButton.OnClick -= LoadStartSuiface;
+		chooseButton.OnClick -= LoadChooseLevel;
+		moreButton.OnClick -= GameData.OnMoreGame;
+		radioButton.OnClick -= GameData.OnRate;
+		continueButton.OnClick -= ContinueGame;
+	}
+	
+	void LoadChooseLevel()
+	{
+		GameData.CloseBannerAd ();
+		GameData.chooseLevelPage = 0;
+		
+		Application.LoadLevel ("ChooseLevel");
+	}
+	
+	void LoadStartSuiface()
+	{
+		GameData.CloseBannerAd ();
+		Application.LoadLevel ("StartSurface");
+	}
+	
+	void Grade() {
+		
+	}
+	
+	void MoreGame() {
+		
+	}
+	
+	void ContinueGame()
+	{
+		// Continue only sets the pause toggle. This class does not call Hide here.
+		stopButton.IsOn = true;
+	}
+	// Use this for initialization
+	void Start () {
+		// Subscribed in Start, not OnEnable, so reset stays attached while the menu is inactive.
+		resetButton.OnClick += OnReset;
+		// Starts hidden, scaled to zero and inactive. Show and Hide flip both together with
+		// GameData.isStop.
+		transform.localScale = new Vector3(0, 0, 1);
+		gameObject.active = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnReset()
+	{
+		GameData.CloseBannerAd ();
+		GameData.Reset ();
+		// The delayed reload runs as a coroutine on this object, so it stops if the menu is
+		// deactivated first.
+		StartCoroutine (GameData.WaitAndLoadLevel (1.5f));
+	}
+	
+	public void Show()
+	{
+		gameObject.active = true;
+		transform.localScale = new Vector3 (1, 1, 1);
+		GameData.isStop = true;
+	}
+	
+	public void Hide()
+	{
+		transform.localScale = new Vector3 (0, 0, 1);
+		GameData.isStop = false;
+		gameObject.active = false;
+	}
+}

@@ -128,7 +128,7 @@ public class GameWinMenu : MonoBehaviour {
 		
 		// Entering the first level of a new ten-level page whose previous page holds fewer than 25
 		// grade points sends the player to the chooser instead, e.g. level 11 checks page 0 and
-		// sets page 21.
+		// sets 11, which ChooseLevelControl reads as page 1, locked.
 		if (GameData.currentLevel % 10 == 1 && GameData.CountPageGrades(GameData.currentLevel / 10 - 1) < 25)
         {
 			GameData.chooseLevelPage = GameData.currentLevel / 10 + 10;

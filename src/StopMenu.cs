@@ -52,13 +52,15 @@ public class StopMenu : MonoBehaviour {
 	
 	void ContinueGame()
 	{
-		// Continue only sets the pause toggle. This class does not call Hide here.
+		// Continue sets the pause toggle, whose OnToggle hides the menu.
 		stopButton.IsOn = true;
 	}
 	// Use this for initialization
 	void Start () {
-		// Subscribed in Start, not OnEnable, so reset stays attached while the menu is inactive.
+		// Subscribed in Start, not OnEnable, so reset and the pause toggle stay attached while the menu
+		// is inactive. The toggle off (paused) shows the menu, on hides it.
 		resetButton.OnClick += OnReset;
+		stopButton.OnToggle += delegate (tk2dUIToggleButton toggle) { if (toggle.IsOn) Hide (); else Show (); };
 		// Starts hidden, scaled to zero and inactive. Show and Hide flip both together with
 		// GameData.isStop.
 		transform.localScale = new Vector3(0, 0, 1);

@@ -16,6 +16,8 @@ public class StopStage : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// The seconds left count down while the try is neither paused, won nor over.
+		if (!GameData.isStop && !GameData.isGameOver) GameData.gameTime -= Time.deltaTime;
 		// A win needs the car to have stayed more than 1 second in both cubes. That also ensures
 		// cube2.hitObject is set.
 		if (!winOver && !GameData.isGameOver && cube1.time > 1 && cube2.time > 1) {

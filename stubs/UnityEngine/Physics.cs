@@ -117,19 +117,21 @@ namespace UnityEngine {
 				}
 			}
 			foreach (Tuple<BoxCollider, BoxCollider> pair in now) {
-				bool trigger = pair.Item1.isTrigger || pair.Item2.isTrigger;
-				if (!touching.Contains (pair)) Send (pair, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger);
-				if (trigger) Send (pair, "OnTriggerStay", true);
+				if (!touching.Contains (pair)) Send (pair, "OnTriggerEnter", "OnCollisionEnter");
+				Send (pair, "OnTriggerStay", null);
 			}
 			foreach (Tuple<BoxCollider, BoxCollider> pair in touching) {
-				if (!now.Contains (pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger)) Send (pair, "OnTriggerExit", true);
+				if (!now.Contains (pair)) Send (pair, "OnTriggerExit", null);
 			}
 			touching = now;
 		}
 
-		static void Send (Tuple<BoxCollider, BoxCollider> pair, string message, bool trigger) {
-			Tell (pair.Item1, pair.Item2, message, trigger);
-			Tell (pair.Item2, pair.Item1, message, trigger);
+		// Sends the trigger message where either box is a trigger, else the collision message, if any.
+		static void Send (Tuple<BoxCollider, BoxCollider> pair, string triggerMessage, string collisionMessage) {
+			bool trigger = pair.Item1.isTrigger || pair.Item2.isTrigger;
+			if (!trigger && collisionMessage == null) return;
+			Tell (pair.Item1, pair.Item2, trigger ? triggerMessage : collisionMessage, trigger);
+			Tell (pair.Item2, pair.Item1, trigger ? triggerMessage : collisionMessage, trigger);
 		}
 		static void Tell (Collider to, Collider other, string message, bool trigger) {
 			to.gameObject.SendMessage (message, trigger ? (object)other : new Collision { gameObject = other.gameObject });

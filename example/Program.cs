@@ -43,7 +43,7 @@ public static class Program {
 			Input.mouseUp = w [1] == "up";
 			break;
 		case "touch":
-			TouchPhase phase = w [1] == "began" ? TouchPhase.Began : w [1] == "moved" ? TouchPhase.Moved : TouchPhase.Ended;
+			TouchPhase phase = w [1] == "began" ? TouchPhase.Began : w [1] == "moved" ? TouchPhase.Moved : w [1] == "canceled" ? TouchPhase.Canceled : TouchPhase.Ended;
 			Input.touches = new Touch[] { new Touch { position = new Vector2 (Number (w [2]), Number (w [3])), phase = phase } };
 			break;
 		case "key":

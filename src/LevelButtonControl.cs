@@ -120,8 +120,8 @@ public class LevelButtonControl : MonoBehaviour {
 	
 	void OnDisable () 
 	{
-		// ShowLevelLockNotice stays subscribed after disable, so re-enabling can add it twice.
 		button.OnRelease-=LoadLevel;
+		button.OnRelease-=ShowLevelLockNotice;
 	}
 	
 	private void LoadLevel () 

@@ -28,6 +28,8 @@ public class LevelLockTooltip : MonoBehaviour {
 	
 	public void Show(float sec = 2)
 	{
+		// Stops a shrink that is still running.
+		iTween.Stop(this.gameObject);
 		this.gameObject.transform.localScale = new Vector3(1,1,1);
 		delayTime = sec;
 		isShow = true;

@@ -37,8 +37,8 @@ public class PageLockWidgetControl : MonoBehaviour {
 		
 		this.gameObject.audio.Play();
         // Gears spin two full turns in opposite directions in the unlock animation.
-        iTween.RotateTo(gear1.gameObject, iTween.Hash("rotation", new Vector3(0, 0, -720), "EaseType", "linear", "time", deltaTime));
-        iTween.RotateTo(gear2.gameObject, iTween.Hash("rotation", new Vector3(0, 0, 720), "EaseType", "linear", "time", deltaTime));
+        iTween.RotateAdd(gear1.gameObject, iTween.Hash("amount", new Vector3(0, 0, -720), "EaseType", "linear", "time", deltaTime));
+        iTween.RotateAdd(gear2.gameObject, iTween.Hash("amount", new Vector3(0, 0, 720), "EaseType", "linear", "time", deltaTime));
 		
 		iTween.MoveTo(chain1.gameObject, iTween.Hash("position", new Vector3(chain1.gameObject.transform.position.x+3, chain1.gameObject.transform.position.y-0.9f, chain1.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
 		iTween.MoveTo(chain2.gameObject, iTween.Hash("position", new Vector3(chain2.gameObject.transform.position.x+3, chain2.gameObject.transform.position.y+0.9f, chain2.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
@@ -57,19 +57,19 @@ public class PageLockWidgetControl : MonoBehaviour {
 	
 	public void LockPage()
 	{
-		iTween.MoveTo(lock1.gameObject, iTween.Hash("position", new Vector3(lock1.gameObject.transform.position.x, lock1.gameObject.transform.position.y-1.0f, lock1.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
-		iTween.MoveTo(lock2.gameObject, iTween.Hash("position", new Vector3(lock2.gameObject.transform.position.x, lock2.gameObject.transform.position.y+1.5f, lock2.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
-		iTween.MoveTo(lock3.gameObject, iTween.Hash("position", new Vector3(lock3.gameObject.transform.position.x, lock3.gameObject.transform.position.y+1.5f, lock3.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
+		iTween.MoveTo(lock1.gameObject, iTween.Hash("position", new Vector3(lock1.gameObject.transform.position.x, lock1.gameObject.transform.position.y+1.0f, lock1.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
+		iTween.MoveTo(lock2.gameObject, iTween.Hash("position", new Vector3(lock2.gameObject.transform.position.x, lock2.gameObject.transform.position.y-1.5f, lock2.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
+		iTween.MoveTo(lock3.gameObject, iTween.Hash("position", new Vector3(lock3.gameObject.transform.position.x, lock3.gameObject.transform.position.y-1.5f, lock3.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
 		
 		this.gameObject.audio.Play();
         // Locking turns the gears 540 degrees, opposite in sign to unlocking.
-        iTween.RotateTo(gear1.gameObject, new Vector3(0, 0, 540), deltaTime);
-        iTween.RotateTo(gear2.gameObject, new Vector3(0, 0, -540), deltaTime);
+        iTween.RotateAdd(gear1.gameObject, new Vector3(0, 0, 540), deltaTime);
+        iTween.RotateAdd(gear2.gameObject, new Vector3(0, 0, -540), deltaTime);
        
-        iTween.MoveTo(chain1.gameObject, iTween.Hash("position", new Vector3(chain1.gameObject.transform.position.x+3, chain1.gameObject.transform.position.y-0.9f, chain1.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
-		iTween.MoveTo(chain2.gameObject, iTween.Hash("position", new Vector3(chain2.gameObject.transform.position.x+3, chain2.gameObject.transform.position.y+0.9f, chain2.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
+        iTween.MoveTo(chain1.gameObject, iTween.Hash("position", new Vector3(chain1.gameObject.transform.position.x-3, chain1.gameObject.transform.position.y+0.9f, chain1.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
+		iTween.MoveTo(chain2.gameObject, iTween.Hash("position", new Vector3(chain2.gameObject.transform.position.x-3, chain2.gameObject.transform.position.y-0.9f, chain2.gameObject.transform.position.z), "EaseType", "linear", "time", deltaTime));
 		
-		// Locking ends by running the full unlock sequence, so the widget ends hidden.
-		StartCoroutine(WaitAndDisappear(deltaTime));
+		// Locking moves the parts back the way unlocking moves them, and the widget stays shown.
+		StartCoroutine(WaitAndAppear(deltaTime));
 	}
 }

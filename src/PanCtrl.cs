@@ -73,7 +73,7 @@ public class PanCtrl : MonoBehaviour {
 		} else {
 			for (int i = 0; i < Input.touchCount; i++) {
 				eachTouch = Input.GetTouch(i);
-				if (eachTouch.phase == TouchPhase.Ended && eachTouch.fingerId == fId){
+				if ((eachTouch.phase == TouchPhase.Ended || eachTouch.phase == TouchPhase.Canceled) && eachTouch.fingerId == fId){
 					// Lose touch
 					isTouch = false;
 					// visual feedback
@@ -95,12 +95,11 @@ public class PanCtrl : MonoBehaviour {
 			// acquired the new value
 			cPoint = cPoint - panCenter;
 			int sign = 0;
-			// Atan of y/x is the same for opposite quadrants, so the sign can flip when the finger
-			// crosses the vertical axis; Vector2.Angle gives only the unsigned size.
-			float p1_ang = Mathf.Atan(cPoint.y / cPoint.x);
-			float p0_ang = Mathf.Atan(sPoint.y / sPoint.x);
+			// The sign of the turn from sPoint to cPoint; Vector2.Angle gives only the unsigned size.
+			float p1_ang = Mathf.Atan2(cPoint.y, cPoint.x);
+			float p0_ang = Mathf.Atan2(sPoint.y, sPoint.x);
 
-			if(p1_ang > p0_ang){
+			if(Mathf.Sin(p1_ang - p0_ang) > 0){
 				sign = 1;
 			} else {
 				sign = -1;

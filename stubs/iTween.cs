@@ -29,8 +29,11 @@ public class iTween : MonoBehaviour {
 	}
 	public static void ScaleTo (GameObject target, Hashtable args) { Add (target, "scale", args); }
 	public static void ScaleTo (GameObject target, Vector3 scale, float time) { ScaleTo (target, Hash ("scale", scale, "time", time)); }
-	public static void RotateTo (GameObject target, Hashtable args) { Add (target, "rotation", args); }
-	public static void RotateTo (GameObject target, Vector3 rotation, float time) { RotateTo (target, Hash ("rotation", rotation, "time", time)); }
+	public static void RotateAdd (GameObject target, Hashtable args) { Add (target, "rotation", args); }
+	public static void RotateAdd (GameObject target, Vector3 amount, float time) { RotateAdd (target, Hash ("amount", amount, "time", time)); }
+	public static void Stop (GameObject target) {
+		foreach (Component c in target.components) if (c is iTween) Destroy (c);
+	}
 
 	static void Add (GameObject target, string kind, Hashtable args) {
 		iTween tween = target.AddComponent<iTween> ();

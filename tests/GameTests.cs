@@ -161,6 +161,10 @@ public class GameTests {
 		Assert.Equal (0f, Find ("Page1").transform.position.x, 3);
 		Assert.Null (Find ("PageLockTooltip"));
 		Assert.Equal (0f, Find ("LevelLockTooltip").transform.localScale.x);
+		// The lock closes and stays shown.
+		Run ("wait 3.5");
+		Assert.Equal (1f, Find ("PageLock").transform.localScale.x);
+		Assert.Equal (2f, Find ("Lock1").transform.position.y, 3);
 	}
 
 	[Fact]
@@ -198,6 +202,9 @@ public class GameTests {
 		}
 		Assert.Equal (360f, wheel.angle, 3);
 		Run ("touch ended 100 160", "wait 1");
+		Assert.Equal (309f, wheel.angle, 1);
+		// A touch that the system cancels lets go of the wheel too.
+		Run ("touch began 170 90", "touch moved 100 160", "touch canceled 100 160", "wait 1");
 		Assert.Equal (309f, wheel.angle, 1);
 	}
 

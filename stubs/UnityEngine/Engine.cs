@@ -145,7 +145,7 @@ namespace UnityEngine {
 		public static float time { get { return frame * deltaTime; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum KeyCode { None, Escape, Menu }
 	public enum RuntimePlatform { WindowsPlayer, Android }
 	public enum SystemLanguage { English, Chinese }
@@ -172,7 +172,7 @@ namespace UnityEngine {
 		internal static void Clear () {
 			mouseDown = mouseUp = false;
 			keyUp = KeyCode.None;
-			touches = Array.FindAll (touches, t => t.phase != TouchPhase.Ended);
+			touches = Array.FindAll (touches, t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled);
 			for (int i = 0; i < touches.Length; i++) touches [i].phase = TouchPhase.Stationary;
 		}
 	}

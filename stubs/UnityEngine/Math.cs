@@ -96,7 +96,8 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static float Atan (float f) { return (float)Math.Atan (f); }
+		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
 		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
+		public static float Sin (float f) { return (float)Math.Sin (f); }
 	}
 }

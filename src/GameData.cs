@@ -11,7 +11,7 @@ public class GameData {
 	
 	public static bool firstLoad = true;
 	public static bool isPC = true;
-	public static bool isEnglisgVersion;
+	public static bool isEnglishVersion;
 	public static bool isOnSound = true;
 	public static float soundValue = 0.6f;
 	public static bool isOnBgm = true;
@@ -29,7 +29,7 @@ public class GameData {
 	// Seconds to play a level, and the seconds left that give three, two and one stars.
 	public static float levelTime = 60;
 	public static float winGold = 40;
-	public static float winGilver = 25;
+	public static float winSilver = 25;
 	public static float winCopper = 10;
 	
 	public static void OnInitGame () {
@@ -48,7 +48,7 @@ public class GameData {
 	}
 	
 	public static void FreshLanguage () {
-		isEnglisgVersion = Application.systemLanguage != SystemLanguage.Chinese;
+		isEnglishVersion = Application.systemLanguage != SystemLanguage.Chinese;
 	}
 	
 	// The grades saved for the ten levels of a page; page 0 holds levels 1 to 10.

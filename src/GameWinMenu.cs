@@ -35,7 +35,7 @@ public class GameWinMenu : MonoBehaviour {
 		// Higher gameTime is better here; thresholds are checked from gold down, so the first
 		// match wins.
 		if (GameData.gameTime >= GameData.winGold) grade = 3;
-		else if (GameData.gameTime >= GameData.winGilver) grade = 2;
+		else if (GameData.gameTime >= GameData.winSilver) grade = 2;
 		else if (GameData.gameTime >= GameData.winCopper) grade = 1;
 		else grade = 0;
 		
@@ -73,7 +73,7 @@ public class GameWinMenu : MonoBehaviour {
 			iTween.MoveTo(this.gameObject, iTween.Hash("delay", 1.6, "time", 0, "oncomplete", "Play2"));
 			iTween.MoveTo(this.gameObject, iTween.Hash("delay", 2.4, "time", 0, "oncomplete", "Play3"));
 		}
-		else if (GameData.gameTime >= GameData.winGilver)
+		else if (GameData.gameTime >= GameData.winSilver)
 		{
 			showtime = 1.6f;
 			iTween.ScaleTo(s1.gameObject, iTween.Hash("delay", 0.8, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));

@@ -19,14 +19,14 @@ public class HelpControl : MonoBehaviour {
 	public static bool scaleFlag = false;
 	
 	void OnEnable () {
-        b_Goback.OnClick += StartSuiface;
+        b_Goback.OnClick += StartSurface;
     }
 	
 	void OnDisable () {
-		b_Goback.OnClick -= StartSuiface;
+		b_Goback.OnClick -= StartSurface;
 	}
 	
-	private void StartSuiface () {
+	private void StartSurface () {
         Application.LoadLevel("StartSurface");
     }
 	

@@ -19,7 +19,7 @@ public class SetEnglishVersion : MonoBehaviour {
 		// Swaps in the English sprite after a short delay when the English version is on.
 		yield return new WaitForSeconds (0.01f);
 			sprite = gameObject.GetComponent<tk2dSprite> ();
-		if (GameData.isEnglisgVersion) {	
+		if (GameData.isEnglishVersion) {	
 					// The English art must exist under the current sprite name with "EN" appended.
 					sprite.SetSprite (sprite.CurrentSprite.name + "EN");
 				}

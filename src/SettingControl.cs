@@ -27,14 +27,14 @@ public class SettingControl : MonoBehaviour {
 	
 	
 	void OnEnable() {
-		b_Goback.OnClick += StartSuiface;
+		b_Goback.OnClick += StartSurface;
 	}
 	
 	void OnDisable() {
-		b_Goback.OnClick -= StartSuiface;
+		b_Goback.OnClick -= StartSurface;
 	}
 	
-	void StartSuiface() {
+	void StartSurface() {
 		Application.LoadLevel ("StartSurface");
 	}
 	

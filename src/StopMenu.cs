@@ -13,7 +13,7 @@ public class StopMenu : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		backButton.OnClick += LoadStartSuiface;
+		backButton.OnClick += LoadStartSurface;
 		chooseButton.OnClick += LoadChooseLevel;
 		moreButton.OnClick += GameData.OnMoreGame;
 		radioButton.OnClick += GameData.OnRate;
@@ -21,7 +21,7 @@ public class StopMenu : MonoBehaviour {
 	}
 	void OnDisable()
 	{
-		backButton.OnClick -= LoadStartSuiface;
+		backButton.OnClick -= LoadStartSurface;
 		chooseButton.OnClick -= LoadChooseLevel;
 		moreButton.OnClick -= GameData.OnMoreGame;
 		radioButton.OnClick -= GameData.OnRate;
@@ -36,7 +36,7 @@ public class StopMenu : MonoBehaviour {
 		Application.LoadLevel ("ChooseLevel");
 	}
 	
-	void LoadStartSuiface()
+	void LoadStartSurface()
 	{
 		GameData.CloseBannerAd ();
 		Application.LoadLevel ("StartSurface");

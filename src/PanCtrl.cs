@@ -25,7 +25,7 @@ public class PanCtrl : MonoBehaviour {
 	public float backSpeed = 50;
 	
 	// auxiliary variable
-	private int fint = -1;
+	private int touchIndex = -1;
 	// Use this for initialization
 	void Start () {
 		// The wheel centre in screen pixels; angles are taken around this point.
@@ -61,7 +61,7 @@ public class PanCtrl : MonoBehaviour {
 			    	// 设定本次回合关键标志位。
 			    	fId = eachTouch.fingerId;
 					nowTouch = eachTouch;
-					fint = i;
+					touchIndex = i;
 					
 					// acquired preliminarily corner value
 					cPoint.Set(nowTouch.position.x, nowTouch.position.y);

@@ -23,16 +23,16 @@ public class StopStage : MonoBehaviour {
 		if (!winOver && !GameData.isGameOver && cube1.time > 1 && cube2.time > 1) {
 			// Yaw difference with wrap-around. Within 15 degrees either way counts, so 355 against
 			// 5 gives 350, which passes because it is above 345.
-			float cha = Mathf.Abs(transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
+			float yawDifference = Mathf.Abs(transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
 			
-			if (cha < 15 || cha > 345) {
+			if (yawDifference < 15 || yawDifference > 345) {
 				// winOver makes sure the WinMenu is created only once.
 				winOver = true;
 				GameData.isStop = true;
 				GameData.isWin = true;
 				GameObject tk2dui = GameObject.Find ("tk2dUIManager");
-				GameObject loadMun = (GameObject) Instantiate (Resources.Load ("Prefab/WinMenu"));  
-				loadMun.transform.parent = tk2dui.transform;
+				GameObject winMenu = (GameObject) Instantiate (Resources.Load ("Prefab/WinMenu"));  
+				winMenu.transform.parent = tk2dui.transform;
 			}
 		}
 	}

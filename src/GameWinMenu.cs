@@ -64,9 +64,9 @@ public class GameWinMenu : MonoBehaviour {
 		if (GameData.gameTime >= GameData.winGold)
 		{
 			showtime = 2.4f;
-			iTween.ScaleTo(s1.gameObject, iTween.Hash("delay", 0.8, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
-			iTween.ScaleTo(s2.gameObject, iTween.Hash("delay", 1.6, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
-			iTween.ScaleTo(s3.gameObject, iTween.Hash("delay", 2.4, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
+			iTween.ScaleTo(s1, iTween.Hash("delay", 0.8, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
+			iTween.ScaleTo(s2, iTween.Hash("delay", 1.6, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
+			iTween.ScaleTo(s3, iTween.Hash("delay", 2.4, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
 			// Zero-time moves act as timers: their oncomplete plays each star sound as that star
 			// starts scaling.
 			iTween.MoveTo(this.gameObject, iTween.Hash("delay", 0.8, "time", 0, "oncomplete", "Play1"));
@@ -76,15 +76,15 @@ public class GameWinMenu : MonoBehaviour {
 		else if (GameData.gameTime >= GameData.winSilver)
 		{
 			showtime = 1.6f;
-			iTween.ScaleTo(s1.gameObject, iTween.Hash("delay", 0.8, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
-			iTween.ScaleTo(s2.gameObject, iTween.Hash("delay", 1.6, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
+			iTween.ScaleTo(s1, iTween.Hash("delay", 0.8, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
+			iTween.ScaleTo(s2, iTween.Hash("delay", 1.6, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
 			iTween.MoveTo(this.gameObject, iTween.Hash("delay", 0.8, "time", 0, "oncomplete", "Play1"));
 			iTween.MoveTo(this.gameObject, iTween.Hash("delay", 1.6, "time", 0, "oncomplete", "Play2"));
 		}
 		else if (GameData.gameTime >= GameData.winCopper)
 		{
 			showtime = 0.8f;
-			iTween.ScaleTo(s1.gameObject, iTween.Hash("delay", 0.8, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
+			iTween.ScaleTo(s1, iTween.Hash("delay", 0.8, "time", 0.2f, "x", 1, "y", 1, "EaseType", "easeOutBack"));
 			iTween.MoveTo(this.gameObject, iTween.Hash("delay", 0.8, "time", 0, "oncomplete", "Play1"));
 		}
 		else

@@ -21,13 +21,13 @@ public class StopCube : MonoBehaviour {
 
 		// Only the body named "Car" counts. Every collider entering here must belong to a
 		// rigidbody, since attachedRigidbody is read directly.
-		if (((GameObject)other.attachedRigidbody.gameObject).name == "Car") {
-			hitObject = ((GameObject)other.attachedRigidbody.gameObject);
+		if (other.attachedRigidbody.gameObject.name == "Car") {
+			hitObject = other.attachedRigidbody.gameObject;
 		}
 	}
 	
 	void OnTriggerStay (Collider other) {
-		if (((GameObject)other.attachedRigidbody.gameObject).name == "Car") {
+		if (other.attachedRigidbody.gameObject.name == "Car") {
 			// Stay runs once per physics step, so adding fixedDeltaTime counts the seconds spent
 			// inside.
 			time += Time.fixedDeltaTime;
@@ -36,7 +36,7 @@ public class StopCube : MonoBehaviour {
 	
 	void OnTriggerExit(Collider other)
 	{
-		if (((GameObject)other.attachedRigidbody.gameObject).name == "Car") {
+		if (other.attachedRigidbody.gameObject.name == "Car") {
 			time = 0;
 		}
 	}

@@ -25,7 +25,6 @@ namespace UnityEngine {
 		internal Func<GameObject> builder;
 		bool activeValue = true;
 		public Transform transform;
-		public GameObject gameObject { get { return this; } }
 
 		public GameObject (string name) {
 			this.name = name;

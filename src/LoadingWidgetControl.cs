@@ -13,7 +13,7 @@ public class LoadingWidgetControl : MonoBehaviour {
 	void Start () {
 		// Bar starts at 5% width from the left edge and grows while the car is left of x = -0.6.
 		scaleX = 0.05f;
-		animation1.GetComponent<tk2dSpriteAnimator>().Play("Dot");
+		animation1.Play("Dot");
 		LoadingStripe.transform.localScale = new Vector3(scaleX,1,1);
 		LoadingStripe.transform.position = new Vector3(-2.67f,LoadingStripe.transform.position.y,LoadingStripe.transform.position.z);
 	}
